@@ -1,0 +1,137 @@
+using System.Linq;
+using LANRAFEN;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Each test loads a fresh scene through the example's loader and clicks as a button would.
+/// </summary>
+public class GameTests
+{
+    private readonly ActionController actions;
+
+    public GameTests()
+    {
+        Scene.Load();
+        actions = Scene.Actions;
+    }
+
+    private static PlayerData Player(int id)
+    {
+        return PlayerService.instance.players.First(p => p.GetPlayerID() == id);
+    }
+
+    private static int Turn
+    {
+        get { return TurnService.instance.currentPlayerTurn; }
+    }
+
+    private static bool PopupUp
+    {
+        get { return GameObject.Find("InsufficientFunds(Clone)") != null; }
+    }
+
+    private bool Unlocked
+    {
+        get { return actions.GetComponent<CanvasGroup>().interactable; }
+    }
+
+    [Fact]
+    public void StartsWithThreeGodsOfTenFollowersAndFireToMove()
+    {
+        Scene.Frame();
+        Assert.Equal(new[] { 10, 10, 10 }, PlayerService.instance.players.Select(p => p.GetFollowers()));
+        Assert.Equal(1, Turn);
+        Assert.Contains("portrait godFire", Scene.Screen());
+    }
+
+    [Fact]
+    public void PortraitFollowsTheTurnAfterAnUpdate()
+    {
+        actions.OnBuyWorshiopersClicked();
+        actions.OnBuyWorshiopersClicked();
+        Scene.Frame();
+        Assert.Contains("portrait godLight", Scene.Screen());
+    }
+
+    [Fact]
+    public void BuyingWorshippersAddsFiveAndPassesTheTurn()
+    {
+        actions.OnBuyWorshiopersClicked();
+        Assert.Equal(15, Player(1).GetFollowers());
+        Assert.Equal(2, Turn);
+    }
+
+    [Fact]
+    public void PriestCostsFourFollowersOrShowsThePopupAndKeepsTheTurn()
+    {
+        actions.OnBuyPriestClicked();
+        Assert.Equal(6, Player(1).GetFollowers());
+        Assert.Equal(1, Player(1).GetPriests());
+        Assert.Equal(2, Turn);
+
+        Player(2).followersNumber = 3;
+        actions.OnBuyPriestClicked();
+        Assert.True(PopupUp);
+        Assert.Equal(2, Turn);
+        Assert.Equal(0, Player(2).GetPriests());
+    }
+
+    [Fact]
+    public void AssassinIgnoresOneselfThenCostsOneFollowerAndKillsUpToFourOfTheRival()
+    {
+        actions.OnBuyAssasinClicked();
+        Assert.True(actions.ChoosePlayerPanelAssasin.activeSelf);
+        Assert.False(Unlocked);
+
+        actions.DoAssassin(1);
+        Assert.True(actions.ChoosePlayerPanelAssasin.activeSelf);
+        Assert.Equal(1, Turn);
+        Assert.Equal(10, Player(1).GetFollowers());
+
+        actions.DoAssassin(2);
+        Assert.Equal(9, Player(1).GetFollowers());
+        Assert.InRange(Player(2).GetFollowers(), 6, 10);
+        Assert.Equal(2, Turn);
+        Assert.False(actions.ChoosePlayerPanelAssasin.activeSelf);
+        Assert.True(Unlocked);
+    }
+
+    [Fact]
+    public void PreacherCostsFiveFollowersOrShowsThePopupAndClosesTheChooser()
+    {
+        actions.OnBuyPreacherClicked();
+        actions.DoPreacher(3);
+        Assert.Equal(5, Player(1).GetFollowers());
+        Assert.Equal(new[] { 3 }, Player(1).GetPreacherList());
+        Assert.Equal(2, Turn);
+
+        Player(2).followersNumber = 4;
+        actions.OnBuyPreacherClicked();
+        actions.DoPreacher(1);
+        Assert.True(PopupUp);
+        Assert.False(actions.ChoosePlayerPanelPreacher.activeSelf);
+        Assert.True(Unlocked);
+        Assert.Equal(2, Turn);
+    }
+
+    [Fact]
+    public void OkClosesThePopup()
+    {
+        Player(1).followersNumber = 0;
+        actions.OnBuyPriestClicked();
+        GameObject.Find("InsufficientFunds(Clone)").GetComponent<InsufficientPopup>().onOkPressed();
+        Assert.False(PopupUp);
+    }
+
+    [Fact]
+    public void BackRaisesQuitting()
+    {
+        bool quit = false;
+        System.Action onQuit = () => quit = true;
+        Application.quitting += onQuit;
+        actions.OnBackButtonClicked();
+        Application.quitting -= onQuit;
+        Assert.True(quit);
+    }
+}
