@@ -91,7 +91,8 @@ public class GameTests
 
         actions.DoAssassin(2);
         Assert.Equal(9, Player(1).GetFollowers());
-        Assert.InRange(Player(2).GetFollowers(), 6, 10);
+        // 0 to 4 killed, then the income of 1 as its turn begins.
+        Assert.InRange(Player(2).GetFollowers(), 7, 11);
         Assert.Equal(2, Turn);
         Assert.False(actions.ChoosePlayerPanelAssasin.activeSelf);
         Assert.True(Unlocked);
@@ -133,5 +134,27 @@ public class GameTests
         actions.OnBackButtonClicked();
         Application.quitting -= onQuit;
         Assert.True(quit);
+    }
+
+    [Fact]
+    public void TurnIncomePaysPerPriestAndPreacherAndDrainsThePreachersRival()
+    {
+        Player(2).advantage = 1;
+        Player(2).priestNumber = 2;
+        Player(2).preachers.Add(3);
+        actions.OnBuyWorshiopersClicked();
+        Assert.Equal(10 + 2 + 2 * 2 + 2, Player(2).GetFollowers());
+        Assert.Equal(8, Player(3).GetFollowers());
+    }
+
+    [Fact]
+    public void GodLeftWithNothingIsCrossedOutWhenTheTurnPasses()
+    {
+        Player(3).followersNumber = 0;
+        actions.OnBuyWorshiopersClicked();
+        Assert.True(Scene.Label("XT").enabled);
+        Assert.False(PlayerService.instance.IsStillAlive(3));
+        Assert.False(Scene.Label("XF").enabled || Scene.Label("XI").enabled);
+        Assert.True(PlayerService.instance.IsStillAlive(1) && PlayerService.instance.IsStillAlive(2));
     }
 }

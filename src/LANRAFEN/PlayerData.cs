@@ -129,7 +129,7 @@ namespace LANRAFEN
         {
             // True when followers, priests and preachers sum to zero or less.
             bool loser = followersNumber + preachers.Count + priestNumber <= 0;
-            if (!loser) {
+            if (loser) {
                 if (playerID == 1)
                 {
                     GameObject.Find("XF").GetComponent<Text>().enabled = true;

@@ -196,7 +196,7 @@ namespace LANRAFEN
         {
             // IsAlive returns true when the player has nothing left, so loser holds that result.
             bool loser = (from p in players where p.GetPlayerID() == playerID select p).First().IsAlive();
-            if (!loser)
+            if (loser)
             {
                 stillAlive[playerID] = false;
             }

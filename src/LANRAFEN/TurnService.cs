@@ -41,12 +41,14 @@ namespace LANRAFEN
             {
                 this.currentPlayerTurn = 1;
             }
+            PlayerService.instance.StartTurn(this.currentPlayerTurn);
         }
 
         private void CheckForLosers()
         {
             for(int i = 1; i < 4; i++)
             {
+                PlayerService.instance.IsLoser(i);
             }
         }
 
