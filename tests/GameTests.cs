@@ -157,4 +157,53 @@ public class GameTests
         Assert.False(Scene.Label("XF").enabled || Scene.Label("XI").enabled);
         Assert.True(PlayerService.instance.IsStillAlive(1) && PlayerService.instance.IsStillAlive(2));
     }
+
+    [Fact]
+    public void AttackerWithoutFollowersGetsThePopupAndKeepsTheTurn()
+    {
+        Player(1).followersNumber = 0;
+        actions.OnBuyAssasinClicked();
+        actions.DoAssassin(2);
+        Assert.True(PopupUp);
+        Assert.Equal(1, Turn);
+        Assert.Equal(10, Player(2).GetFollowers());
+        Assert.False(actions.ChoosePlayerPanelAssasin.activeSelf);
+        Assert.True(Unlocked);
+    }
+
+    [Fact]
+    public void AssassinsOnARivalWithOnlyPreachersKillPreachers()
+    {
+        Player(2).followersNumber = 0;
+        Player(2).preachers.AddRange(Enumerable.Repeat(1, 40));
+        for (int i = 0; i < 10; i++)
+        {
+            PlayerService.instance.SendAssassin(2, 1, 5);
+        }
+        Assert.Equal(0, Player(1).GetFollowers());
+        Assert.Equal(0, Player(2).GetFollowers());
+        Assert.InRange(Player(2).GetPreachers(), 0, 39);
+    }
+
+    [Fact]
+    public void SpecialAttackKillsTheRivalsFollowersAlone()
+    {
+        PlayerService.instance.SpecialAttack(2, 3);
+        Assert.Equal(new[] { 10, 7, 10 }, PlayerService.instance.players.Select(p => p.GetFollowers()));
+    }
+
+    [Fact]
+    public void SacrificeSpendsAdvantagePlusTwoPriestsAndPreachersAndLevelsUp()
+    {
+        Player(1).priestNumber = 2;
+        Player(1).preachers.AddRange(new[] { 2, 3 });
+        PlayerService.instance.Sacrifice(1);
+        Assert.Equal(0, Player(1).GetPriests());
+        Assert.Equal(0, Player(1).GetPreachers());
+        Assert.Equal(1, Player(1).GetAdvantage());
+
+        Player(2).priestNumber = 1;
+        Player(2).preachers.AddRange(new[] { 1, 3 });
+        Assert.Throws<InsufficientFundsException>(() => PlayerService.instance.Sacrifice(2));
+    }
 }

@@ -55,7 +55,7 @@ namespace LANRAFEN
 
         public void SpecialAttack(int rivalID, int followersKilled)
         {
-
+            (from p in players where p.GetPlayerID() == rivalID select p).First().KillFollowers(followersKilled);
         }
 
         public void Sacrifice(int playerID)
@@ -100,8 +100,8 @@ namespace LANRAFEN
 
             numAssassinated = Math.Min(numAssassinated, maximumKills);
             
-            // Checks the rival's followers, not the attacker's, before anything is killed.
-            if(rivalNumberFollowers < FollowersPerAssassins)
+            // Checks the attacker's followers, since the attacker pays, before anything is killed.
+            if((from p in players where p.GetPlayerID() == CurrentPlayerID select p).First().GetFollowers() < FollowersPerAssassins)
             {
                 throw new InsufficientFundsException();
             }
@@ -122,7 +122,7 @@ namespace LANRAFEN
                 {
                     priestsKilled++;
                 }
-                else if (rivalNumberPriests > 0)
+                else if (RivalNumberPreachers > 0)
                 {
                     preachersKilled++;
                 }
