@@ -74,7 +74,7 @@ public static class Scene
         }
         catch (Exception e)
         {
-            UnityEngine.Debug.LogError(e);
+            Debug.LogError(e);
         }
     }
 
