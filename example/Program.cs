@@ -53,10 +53,9 @@ public static class Program
                 }
                 break;
             case "ok":
-                GameObject popup = GameObject.Find("InsufficientFunds(Clone)");
-                if (popup != null)
+                if (Scene.Popup != null)
                 {
-                    popup.GetComponent<InsufficientPopup>().onOkPressed();
+                    Scene.Popup.GetComponent<InsufficientPopup>().onOkPressed();
                 }
                 break;
             case "back": actions.OnBackButtonClicked(); break;

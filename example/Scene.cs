@@ -12,6 +12,14 @@ public static class Scene
     public static ActionController Actions { get; private set; }
 
     /// <summary>
+    /// The insufficient-funds popup in the scene, else null.
+    /// </summary>
+    public static GameObject Popup
+    {
+        get { return GameObject.Find("InsufficientFunds(Clone)"); }
+    }
+
+    /// <summary>
     /// Loads a fresh scene, then runs Awake on every object and Start on every object.
     /// </summary>
     public static void Load()
@@ -92,7 +100,7 @@ public static class Scene
             + " | preachers " + Label("TF_PreacherNumber").text
             + " | marks " + (marks == "" ? "-" : marks)
             + " | chooser " + (chooser == null ? "-" : chooser.name)
-            + " | popup " + (GameObject.Find("InsufficientFunds(Clone)") == null ? "no" : "up");
+            + " | popup " + (Popup == null ? "no" : "up");
     }
 
     public static Text Label(string name)

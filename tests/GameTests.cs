@@ -28,7 +28,7 @@ public class GameTests
 
     private static bool PopupUp
     {
-        get { return GameObject.Find("InsufficientFunds(Clone)") != null; }
+        get { return Scene.Popup != null; }
     }
 
     private bool Unlocked
@@ -121,7 +121,7 @@ public class GameTests
     {
         Player(1).followersNumber = 0;
         actions.OnBuyPriestClicked();
-        GameObject.Find("InsufficientFunds(Clone)").GetComponent<InsufficientPopup>().onOkPressed();
+        Scene.Popup.GetComponent<InsufficientPopup>().onOkPressed();
         Assert.False(PopupUp);
     }
 
