@@ -186,6 +186,23 @@ public class GameTests
     }
 
     [Fact]
+    public void AssassinsKillNoMorePriestsOrPreachersThanTheRivalHas()
+    {
+        // Advantage 3 over 3 followers sends every roll to the one priest, or the one preacher.
+        Player(2).followersNumber = 3;
+        Player(2).priestNumber = 1;
+        Player(2).advantage = 3;
+        Player(3).followersNumber = 3;
+        Player(3).preachers.Add(1);
+        Player(3).advantage = 3;
+        PlayerService.instance.SendAssassin(2, 1, 1000);
+        PlayerService.instance.SendAssassin(3, 1, 1000);
+        Assert.Equal(0, Player(2).GetPriests());
+        Assert.Equal(0, Player(3).GetPreachers());
+        Assert.Equal(new[] { 8, 3, 3 }, PlayerService.instance.players.Select(p => p.GetFollowers()));
+    }
+
+    [Fact]
     public void SpecialAttackKillsTheRivalsFollowersAlone()
     {
         PlayerService.instance.SpecialAttack(2, 3);

@@ -130,8 +130,8 @@ namespace LANRAFEN
             }
 
             (from p in players where p.GetPlayerID() == rivalID select p).First().KillFollowers(followersKilled);
-            (from p in players where p.GetPlayerID() == rivalID select p).First().KillPriests(priestsKilled);
-            (from p in players where p.GetPlayerID() == rivalID select p).First().KillPreachers(preachersKilled);
+            (from p in players where p.GetPlayerID() == rivalID select p).First().KillPriests(Math.Min(priestsKilled, rivalNumberPriests));
+            (from p in players where p.GetPlayerID() == rivalID select p).First().KillPreachers(Math.Min(preachersKilled, RivalNumberPreachers));
             (from p in players where p.GetPlayerID() == CurrentPlayerID select p).First().KillFollowers(FollowersPerAssassins);
             
         }
