@@ -19,5 +19,5 @@ public interface IPlayer
     void AddPreacher(int rivalID);
     void AddPriest();
     List<int> GetPreacherList();
-    bool IsAlive();
+    bool IsLoser();
 }

@@ -125,7 +125,7 @@ namespace LANRAFEN
             return preachers;
         }
 
-        public bool IsAlive()
+        public bool IsLoser()
         {
             // True when followers, priests and preachers sum to zero or less.
             bool loser = followersNumber + preachers.Count + priestNumber <= 0;

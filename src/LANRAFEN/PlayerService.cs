@@ -194,8 +194,7 @@ namespace LANRAFEN
 
         public bool IsLoser(int playerID)
         {
-            // IsAlive returns true when the player has nothing left, so loser holds that result.
-            bool loser = (from p in players where p.GetPlayerID() == playerID select p).First().IsAlive();
+            bool loser = (from p in players where p.GetPlayerID() == playerID select p).First().IsLoser();
             if (loser)
             {
                 stillAlive[playerID] = false;
