@@ -6,8 +6,8 @@ using UnityEngine;
 public interface IPlayerService
 {
     void SpecialAttack(int rivalID, int followersKilled);
-    void Sacrifice(int recruiterID);
-    void SendAssassin(int rivalID, int CurrentPlayerID, int maximumKills);
+    void Sacrifice(int playerID);
+    void SendAssassin(int rivalID, int currentPlayerID, int maximumKills);
     void SendPreacher(int currentPlayerID, int rivalID);
     void RecruitPriest(int recruiterID);
     bool IsLoser(int playerID);

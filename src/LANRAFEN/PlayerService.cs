@@ -61,15 +61,15 @@ namespace LANRAFEN
         public void Sacrifice(int playerID)
         {
             // Each query takes First(), which throws if no player has that ID.
-            int rivalNumberPriests = (from p in players where p.GetPlayerID() == playerID select p).First().GetPriests();
-            int RivalNumberPreachers = (from p in players where p.GetPlayerID() == playerID select p).First().GetPreacherList().Count;
-            int RivalNumberAdvantage = (from p in players where p.GetPlayerID() == playerID select p).First().GetAdvantage();
+            int playerNumberPriests = (from p in players where p.GetPlayerID() == playerID select p).First().GetPriests();
+            int playerNumberPreachers = (from p in players where p.GetPlayerID() == playerID select p).First().GetPreacherList().Count;
+            int playerAdvantage = (from p in players where p.GetPlayerID() == playerID select p).First().GetAdvantage();
 
             // Costs advantage + 2 preachers and priests: at advantage 1, three of each.
-            if(RivalNumberPreachers >= (RivalNumberAdvantage + 2) && rivalNumberPriests >= (RivalNumberAdvantage + 2))
+            if(playerNumberPreachers >= (playerAdvantage + 2) && playerNumberPriests >= (playerAdvantage + 2))
             {
-                (from p in players where p.GetPlayerID() == playerID select p).First().KillPreachers(RivalNumberAdvantage + 2);
-                (from p in players where p.GetPlayerID() == playerID select p).First().KillPriests(RivalNumberAdvantage + 2);
+                (from p in players where p.GetPlayerID() == playerID select p).First().KillPreachers(playerAdvantage + 2);
+                (from p in players where p.GetPlayerID() == playerID select p).First().KillPriests(playerAdvantage + 2);
                 (from p in players where p.GetPlayerID() == playerID select p).First().levelUp();
             }
             else
@@ -78,7 +78,7 @@ namespace LANRAFEN
             }
         }
 
-        public void SendAssassin(int rivalID, int CurrentPlayerID, int maximumKills)
+        public void SendAssassin(int rivalID, int currentPlayerID, int maximumKills)
         {
 
             // Range(int, int) excludes the upper bound, so this rolls 0 to maximumKills - 1.
@@ -87,7 +87,7 @@ namespace LANRAFEN
             int rivalAdvantage = (from p in players where p.GetPlayerID() == rivalID select p).First().GetAdvantage();
             int rivalNumberFollowers = (from p in players where p.GetPlayerID() == rivalID select p).First().GetFollowers();
             int rivalNumberPriests = (from p in players where p.GetPlayerID() == rivalID select p).First().GetPriests();
-            int RivalNumberPreachers = (from p in players where p.GetPlayerID() == rivalID select p).First().GetPreacherList().Count;
+            int rivalNumberPreachers = (from p in players where p.GetPlayerID() == rivalID select p).First().GetPreacherList().Count;
 
             int priestsKilled = 0;
             int preachersKilled = 0;
@@ -96,12 +96,12 @@ namespace LANRAFEN
 
             // From here maximumKills means the rival's total units, the range a kill is drawn
             // from.
-            maximumKills = rivalNumberFollowers + RivalNumberPreachers + rivalNumberPriests;
+            maximumKills = rivalNumberFollowers + rivalNumberPreachers + rivalNumberPriests;
 
             numAssassinated = Math.Min(numAssassinated, maximumKills);
             
             // Checks the attacker's followers, since the attacker pays, before anything is killed.
-            if((from p in players where p.GetPlayerID() == CurrentPlayerID select p).First().GetFollowers() < FollowersPerAssassins)
+            if((from p in players where p.GetPlayerID() == currentPlayerID select p).First().GetFollowers() < FollowersPerAssassins)
             {
                 throw new InsufficientFundsException();
             }
@@ -122,7 +122,7 @@ namespace LANRAFEN
                 {
                     priestsKilled++;
                 }
-                else if (RivalNumberPreachers > 0)
+                else if (rivalNumberPreachers > 0)
                 {
                     preachersKilled++;
                 }
@@ -131,8 +131,8 @@ namespace LANRAFEN
 
             (from p in players where p.GetPlayerID() == rivalID select p).First().KillFollowers(followersKilled);
             (from p in players where p.GetPlayerID() == rivalID select p).First().KillPriests(Math.Min(priestsKilled, rivalNumberPriests));
-            (from p in players where p.GetPlayerID() == rivalID select p).First().KillPreachers(Math.Min(preachersKilled, RivalNumberPreachers));
-            (from p in players where p.GetPlayerID() == CurrentPlayerID select p).First().KillFollowers(FollowersPerAssassins);
+            (from p in players where p.GetPlayerID() == rivalID select p).First().KillPreachers(Math.Min(preachersKilled, rivalNumberPreachers));
+            (from p in players where p.GetPlayerID() == currentPlayerID select p).First().KillFollowers(FollowersPerAssassins);
             
         }
         public void RecruitPriest(int recruiterID)
