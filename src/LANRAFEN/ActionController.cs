@@ -143,6 +143,5 @@ namespace LANRAFEN
 
         public GameObject ChoosePlayerPanelAssasin;
         public GameObject ChoosePlayerPanelPreacher;
-        private int chosenPlayerID = 1;
     }
 }
